@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using ValviDor.Rules;
 using ValviDor.Rules.Interfaces;
@@ -11,11 +12,6 @@ namespace ValviDor.Rules.Example
         public byte m_Shape { get; set; }
         public byte m_Number { get; set; }
         public bool bSelect { get; set; }
-
-        public override string ToString()
-        {
-            return m_Shape == 0 ? (m_Number == 15 ? "RR" : "rr") : "SHCD"[m_Shape - 1] + "A23456789TJQK"[m_Number - 1].ToString();
-        }
     }
 
     public static class Program
@@ -28,12 +24,18 @@ namespace ValviDor.Rules.Example
             return cards.Select(c => new HandCard { m_Shape = c.shape, m_Number = c.number }).ToArray();
         }
 
+        // Names the cards as the library does: "HK", "CA", "rr".
+        static string Show(IEnumerable<IUpCard> cards)
+        {
+            return string.Join(" ", cards.Select(c => Adapter.Input.UpCard.Card(c, TrumpShape, TrumpPoint).ToString()));
+        }
+
         public static void Main()
         {
             HandCard[] lead = Cards((Heart, 5), (Heart, 5));
             HandCard[] hand = Cards((Heart, 13), (Heart, 13), (Heart, 9), (Heart, 6), (Club, 1), (Club, 5));
-            Console.WriteLine("Trump suit spade, trump rank 2. Lead: " + string.Join(" ", lead.Select(c => c.ToString())));
-            Console.WriteLine("Hand: " + string.Join(" ", hand.Select(c => c.ToString())));
+            Console.WriteLine("Trump suit spade, trump rank 2. Lead: " + Show(lead));
+            Console.WriteLine("Hand: " + Show(hand));
 
             Console.WriteLine("Type of the lead: " + Facade.Deal.Type(lead, TrumpShape, TrumpPoint));
 
@@ -54,7 +56,7 @@ namespace ValviDor.Rules.Example
 
             foreach (HandCard c in hand) c.bSelect = false;
             Facade.Deal.Tip.Force(lead, hand, TrumpShape, TrumpPoint, out int count);
-            Console.WriteLine("Forced cards (" + count + "): " + string.Join(" ", hand.Where(c => c.bSelect).Select(c => c.ToString())));
+            Console.WriteLine("Forced cards (" + count + "): " + Show(hand.Where(c => c.bSelect)));
         }
     }
 }
