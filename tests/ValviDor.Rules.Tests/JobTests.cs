@@ -52,6 +52,8 @@ namespace ValviDor.Rules.Tests
             Assert.Equal(DealType.PAIR, Facade.Deal.Type(Ints("H5 H5"), Ints("H6 H6"), Spade, Two));
             Assert.Equal(DealType.PATTERNS_NOT_MATCH, Facade.Deal.Type(Hand("H5 H5"), Hand("H6 H7"), Spade, Two));
             Assert.Equal(DealType.SHAPE_NOT_MATCH, Facade.Deal.Type(Ints("H5 H5"), Ints("H6 C6"), Spade, Two));
+            Assert.Equal(DealType.SHAPE_NOT_MATCH, Facade.Deal.Type(Ints("H5 H5"), Ints("C6 C6"), Spade, Two));
+            Assert.Equal(DealType.PAIR, Facade.Deal.Type(Ints("H5 H5"), Ints("S3 S3"), Spade, Two));
             Assert.Throws<ArgumentException>(() => Facade.Deal.Type(Ints("H5 H5"), Ints("H6"), Spade, Two));
         }
 

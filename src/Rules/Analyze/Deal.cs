@@ -42,6 +42,9 @@ public static class Deal
 			return DealType.SHAPE_NOT_MATCH;
 		}
 		Shape followShape = followCards.GetOnlyShape();
+		if(followShape.AShape != firstShape.AShape && followShape.AShape != AShape.TRUMP) {
+			return DealType.SHAPE_NOT_MATCH;
+		}
 
 		if(PatternList.SurpassByLength(followShape.Pattern, firstShape.Pattern)) {
 			return TypeFromShape(firstShape);

@@ -206,7 +206,7 @@ namespace ValviDor.Rules.Tip
             {
                 for (int k = 0; k < hand.Count; k++)
                 {
-                    if (patt.Card[j].IdenticalTo(hand[k]) && behavior[k] == 0)
+                    if (patt.Card[j].IdenticalTo(hand[k]) && behavior[k] == unselected_behavior)
                     {
                         behavior[k] = head_behavior;
                         break;
