@@ -43,7 +43,7 @@ namespace ValviDor.Rules.Common
         /// <summary>
         /// Card sequence represents maximum value of all cards.
         /// </summary>
-        public int Sequence { get { return (int)Weight * 10 + (int)sameWeightSequenceIncrement; } }
+        public int Sequence { get { return Weight * 10 + sameWeightSequenceIncrement; } }
 
         /// <summary>
         /// Two cards are identical if their a-seq is same.
@@ -191,10 +191,10 @@ namespace ValviDor.Rules.Common
             switch (apperalShape)
             {
             case UPCARD_SHAPE_JOKER: return "";
-            case (byte)1: return "S";
-            case (byte)2: return "H";
-            case (byte)3: return "C";
-            case (byte)4: return "D";
+            case 1: return "S";
+            case 2: return "H";
+            case 3: return "C";
+            case 4: return "D";
             default: throw new ArgumentOutOfRangeException(
                     ExceptionText.ARGUMENT_SHAPE_OUT_OF_RANGE,
                     "apperalShape");

@@ -50,9 +50,9 @@ namespace ValviDor.Rules.Common
             /*此处，对Shape数组进行空值填充*/
             for (int sp = 0; sp < 5; sp++)
             {
-                if (Shape[(int)sp] == null)
+                if (Shape[sp] == null)
                 {
-                    Shape[(int)sp] = new Shape((AShape)sp);
+                    Shape[sp] = new Shape((AShape)sp);
                 }
             }
         }
@@ -95,7 +95,7 @@ namespace ValviDor.Rules.Common
                 Card cd = Card[i];
                 string str = string.Format("{0}={1}+{2}",
                     cd.ToString(),
-                    Enum.GetName(typeof(AShape), (AShape)cd.AShape).Substring(0, 1),
+                    Enum.GetName(typeof(AShape), cd.AShape).Substring(0, 1),
                     cd.APoint);
                 int addon = cd.Sequence % 10;
                 if (addon % 10 != 0)

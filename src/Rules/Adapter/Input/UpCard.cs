@@ -14,8 +14,7 @@ namespace ValviDor.Rules.Adapter.Input {
             if (ucs == null || ucs.Length == 0) return new List<Card>();
             List<Card> cl = new List<Card>(ucs.Length);
             for (int i = 0; i < ucs.Length; ++i) {
-                IUpCard uc = ucs[i];
-                cl.Add(Card(uc, trumpShp, trumpPt));
+                cl.Add(Card(ucs[i], trumpShp, trumpPt));
             }
             return cl;
         }

@@ -36,8 +36,8 @@ namespace ValviDor.Rules.Adapter.Validity {
             }
             List<Card> firstCards = SUpCard.CardList(firstDeal, trumpShp, trumpPt);
             List<Card> myCards = SUpCard.CardList(allMyCards, trumpShp, trumpPt);
-            List<Card> dealingCards_ = SUpCard.CardList(dealingCards.ToArray(), trumpShp, trumpPt);
-            return SDeal.Follow(firstCards, myCards, dealingCards_);
+            List<Card> dealingCardList = SUpCard.CardList(dealingCards.ToArray(), trumpShp, trumpPt);
+            return SDeal.Follow(firstCards, myCards, dealingCardList);
         }        
     }
 }
